@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Obvovo.UnivarsalPlatform.Steam
+{
+    /// <summary>
+    /// Wires the Steam implementation into the shared platform layer before any scene loads, so the
+    /// platform objects are ready by the time scene scripts first ask for them.
+    /// </summary>
+    internal static class Steam_Registrar
+    {
+        [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
+        public static void Register()
+        {
+            MainProvider.SetCreateEventHandler(() => new Steam_Main());
+
+            // Each getter casts the main object to Steam_Main, so it only works when the main
+            // object came from the factory registered above.
+            SubSustemProvider.SetGetEventHandler<UserProfiles.ILocalUserProfiles>((main) =>
+            {
+                var steamMain = (Steam_Main)main;
+                return steamMain.UserProfiles;
+            });
+            SubSustemProvider.SetGetEventHandler<Stats.IStats>((main) =>
+            {
+                var steamMain = (Steam_Main)main;
+                return steamMain.Stats;
+            });
+            SubSustemProvider.SetGetEventHandler<Achievements.IAchievements>((main) =>
+            {
+                var steamMain = (Steam_Main)main;
+                return steamMain.Achievements;
+            });
+        }
+    }
+}
