@@ -15,17 +15,17 @@ namespace Obvovo.UnivarsalPlatform.Steam
 
             // Each getter casts the main object to Steam_Main, so it only works when the main
             // object came from the factory registered above.
-            SubSustemProvider.SetGetEventHandler<UserProfiles.ILocalUserProfiles>((main) =>
+            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.UserProfiles.ILocalUserProfiles>((main) =>
             {
                 var steamMain = (Steam_Main)main;
                 return steamMain.UserProfiles;
             });
-            SubSustemProvider.SetGetEventHandler<Stats.IStats>((main) =>
+            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.Stats.IStats>((main) =>
             {
                 var steamMain = (Steam_Main)main;
                 return steamMain.Stats;
             });
-            SubSustemProvider.SetGetEventHandler<Achievements.IAchievements>((main) =>
+            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.Achievements.IAchievements>((main) =>
             {
                 var steamMain = (Steam_Main)main;
                 return steamMain.Achievements;

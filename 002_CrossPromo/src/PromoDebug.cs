@@ -15,11 +15,11 @@ namespace CrossPromo
         }
 
         /// <summary>
-        /// Errors are logged at every level except Off.
+        /// Errors are logged at every level except None.
         /// </summary>
         public static void LogError(string message)
         {
-            if (debugLevel == PromoDebugLevel.Off)
+            if (debugLevel == PromoDebugLevel.None)
             {
                 return;
             }

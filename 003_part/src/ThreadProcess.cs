@@ -29,6 +29,7 @@ public class ThreadProcess
                 method();
             });
             _thread.Start();
+            _thread.Join();
         });
         _task.Start();
 

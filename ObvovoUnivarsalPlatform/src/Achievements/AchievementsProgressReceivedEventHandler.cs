@@ -1,0 +1,4 @@
+namespace Obvovo.UnivarsalPlatform.Achievements
+{
+    public delegate void AchievementsProgressReceivedEventHandler(AchievementsProgressReceivedArgs parArgs);
+}

@@ -1,0 +1,7 @@
+namespace Obvovo.UnivarsalPlatform
+{
+    public interface IResult
+    {
+        bool IsSuccess { get; }
+    }
+}

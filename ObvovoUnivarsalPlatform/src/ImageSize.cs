@@ -1,0 +1,9 @@
+namespace Obvovo.UnivarsalPlatform
+{
+    public enum ImageSize
+    {
+        Small,
+        Medium,
+        Large,
+    }
+}

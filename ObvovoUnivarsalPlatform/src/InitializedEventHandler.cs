@@ -1,0 +1,4 @@
+namespace Obvovo.UnivarsalPlatform
+{
+    public delegate void InitializedEventHandler();
+}

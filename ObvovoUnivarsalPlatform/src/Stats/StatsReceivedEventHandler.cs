@@ -1,0 +1,4 @@
+namespace Obvovo.UnivarsalPlatform.Stats
+{
+    public delegate void StatsReceivedEventHandler(StatsReceivedArgs parArgs);
+}

@@ -1,0 +1,4 @@
+namespace Obvovo.UnivarsalPlatform.UserProfiles
+{
+    public delegate void LocalUsersInfoChangedEventHandler();
+}
