@@ -150,12 +150,14 @@ namespace CrossPromo
 				if (!texture.LoadImage(data.ImageData))
 				{
 					PromoDebug.LogWarning("Failed to load image data into texture.");
+					UnityEngine.Object.Destroy(texture);
 					return false;
 				}
 			}
 			catch (Exception e)
 			{
 				PromoDebug.LogWarning("Error loading texture: " + e.Message);
+				UnityEngine.Object.Destroy(texture);
 				return false;
 			}
 
