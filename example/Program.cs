@@ -19,7 +19,7 @@ namespace Example
 {
     public static class Program
     {
-        private static readonly string[] ProjectAssemblies = { "001_ObvovoUnivarsalPlatformSteam", "002_CrossPromo", "003_part", "004_BelroTorCozy" };
+        private static readonly string[] ProjectAssemblies = { "ObvovoUnivarsalPlatformSteam", "CrossPromo", "Game", "BelroTorCozy" };
 
         /// <summary>
         /// The order in which Unity runs the load types.
