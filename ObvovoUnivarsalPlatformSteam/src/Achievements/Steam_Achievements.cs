@@ -29,7 +29,7 @@ namespace Obvovo.UnivarsalPlatform.Steam.Achievements
 
         private Steamworks.Callback<Steamworks.UserStatsReceived_t> _userStatsReceivedCallback;
         private Steamworks.Callback<Steamworks.UserAchievementStored_t> _userAchievementStoredCallback;
-        private Steamworks.Callback<Steamworks.UserAchievementIconFetched_t> _avatarImageLoadedCallback;
+        private Steamworks.Callback<Steamworks.UserAchievementIconFetched_t> _userAchievementIconFetchedCallback;
 
         /// <summary>
         /// Keyed by the Steam achievement API name, which matches AchievementId.ToString().
@@ -52,7 +52,7 @@ namespace Obvovo.UnivarsalPlatform.Steam.Achievements
 
             _userStatsReceivedCallback = Steamworks.Callback<Steamworks.UserStatsReceived_t>.Create(OnUserStatsReceived);
             _userAchievementStoredCallback = Steamworks.Callback<Steamworks.UserAchievementStored_t>.Create(OnUserAchievementStored);
-            _avatarImageLoadedCallback = Steamworks.Callback<Steamworks.UserAchievementIconFetched_t>.Create(OnUserAchievementIconFetched);
+            _userAchievementIconFetchedCallback = Steamworks.Callback<Steamworks.UserAchievementIconFetched_t>.Create(OnUserAchievementIconFetched);
 
             IsInitialized = true;
 
@@ -71,7 +71,7 @@ namespace Obvovo.UnivarsalPlatform.Steam.Achievements
 
             _userStatsReceivedCallback.Dispose();
             _userAchievementStoredCallback.Dispose();
-            _avatarImageLoadedCallback.Dispose();
+            _userAchievementIconFetchedCallback.Dispose();
 
             // Only the info cache is cleared, so progress entries outlive Shutdown.
             _achievementsInfo.Clear();
@@ -230,9 +230,9 @@ namespace Obvovo.UnivarsalPlatform.Steam.Achievements
             _achievementsInfo.Clear();
 
             var numAchievements = Steamworks.SteamUserStats.GetNumAchievements();
-            for (uint achievementId = 0; achievementId < numAchievements; achievementId++)
+            for (uint achievementIndex = 0; achievementIndex < numAchievements; achievementIndex++)
             {
-                var achievementName = Steamworks.SteamUserStats.GetAchievementName(achievementId);
+                var achievementName = Steamworks.SteamUserStats.GetAchievementName(achievementIndex);
                 UpdateInfoData(achievementName);
             }
         }
@@ -270,9 +270,9 @@ namespace Obvovo.UnivarsalPlatform.Steam.Achievements
             _achievementsProgress.Clear();
 
             var numAchievements = Steamworks.SteamUserStats.GetNumAchievements();
-            for (uint achievementId = 0; achievementId < numAchievements; achievementId++)
+            for (uint achievementIndex = 0; achievementIndex < numAchievements; achievementIndex++)
             {
-                var achievementName = Steamworks.SteamUserStats.GetAchievementName(achievementId);
+                var achievementName = Steamworks.SteamUserStats.GetAchievementName(achievementIndex);
                 UpdateProgressData(achievementName);
             }
         }
