@@ -15,21 +15,9 @@ namespace Obvovo.UnivarsalPlatform.Steam
 
             // Each getter casts the main object to Steam_Main, so it only works when the main
             // object came from the factory registered above.
-            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.UserProfiles.ILocalUserProfiles>((main) =>
-            {
-                var steamMain = (Steam_Main)main;
-                return steamMain.UserProfiles;
-            });
-            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.Stats.IStats>((main) =>
-            {
-                var steamMain = (Steam_Main)main;
-                return steamMain.Stats;
-            });
-            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.Achievements.IAchievements>((main) =>
-            {
-                var steamMain = (Steam_Main)main;
-                return steamMain.Achievements;
-            });
+            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.UserProfiles.ILocalUserProfiles>((main) => ((Steam_Main)main).UserProfiles);
+            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.Stats.IStats>((main) => ((Steam_Main)main).Stats);
+            SubSustemProvider.SetGetEventHandler<UnivarsalPlatform.Achievements.IAchievements>((main) => ((Steam_Main)main).Achievements);
         }
     }
 }

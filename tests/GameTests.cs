@@ -4,7 +4,7 @@ using System.Threading;
 using Example;
 using Xunit;
 
-public sealed class PartTests
+public sealed class GameTests
 {
     [Theory]
     [InlineData("", "IFPW MDPM")]
